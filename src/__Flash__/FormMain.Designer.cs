@@ -52,6 +52,7 @@ namespace 导入Flash数据
             this.cbB_PortList.Size = new System.Drawing.Size(136, 26);
             this.cbB_PortList.TabIndex = 4;
             this.cbB_PortList.TextChanged += new System.EventHandler(this.cbB_PortList_TextChanged);
+            this.cbB_PortList.SelectedIndexChanged += new System.EventHandler(this.cbB_PortList_TextChanged);
             this.cbB_PortList.Click += new System.EventHandler(this.cbB_PortList_Click);
             // 
             // cB_ImportVoice
