@@ -112,7 +112,7 @@ namespace ImportBinHelper
 				this.pathVoice = pathVoice;
 			}
 			/// <summary>
-			/// Opens the port at 57600 baud, 8N1, and starts both timers. Returns 1 on success and
+			/// Opens the port at 57600 baud, 8N1, and creates both timers. Returns 1 on success and
 			/// -1 if Open throws. The timers are created only after a successful open.
 			/// </summary>
 			public int LinkDevice(string portName)
@@ -139,9 +139,9 @@ namespace ImportBinHelper
 				}
 			}
 			/// <summary>
-			/// Both timers are one-shot and are re-armed by Start. Setting Enabled starts them
-			/// immediately. overTimer allows 3 s for a reply, and rxOverTimer treats 30 ms without
-			/// new bytes as the end of a reply frame.
+			/// Both timers are one-shot and are armed by Start. overTimer stays off until the first
+			/// request, so Doit may come any time after LinkDevice. overTimer allows 3 s for a reply,
+			/// and rxOverTimer treats 30 ms without new bytes as the end of a reply frame.
 			/// </summary>
 			private void TimerInit()
 			{
@@ -151,7 +151,7 @@ namespace ImportBinHelper
                 //填写定时时间
 				overTimer.Interval = 3000;
 				overTimer.AutoReset = false;
-				overTimer.Enabled = true;
+				overTimer.Enabled = false;
 				
 				//秒表2初始化
 				rxOverTimer = new Timer();
@@ -179,14 +179,14 @@ namespace ImportBinHelper
             }
 
 			/// <summary>
-			/// Arms the 3 s reply timeout and resets the retry budget to 5. A request that never
-			/// gets an answer fails after 6 timeouts, roughly 18 s.
+			/// Arms the 3 s reply timeout. The retry budget of 5 is set when the opening starts and
+			/// after each answered request, not on a resend, so a request that never gets an answer
+			/// fails after 6 timeouts, roughly 18 s.
 			/// </summary>
 			private void OverTimer_Start()
 			{
 				overTimer.Start();
 				flagReceivePackageOver = false;
-				countOverTime = 5;
 			}
 			/// <summary>
 			/// Returns true only if both phases succeed. Each phase closes the port itself on
@@ -229,6 +229,7 @@ namespace ImportBinHelper
 								port.Write(bufForData, 0, 1);  
 								comStep = IMPORT_STEP.Step_HandShake_Jump2;
 								OverTimer_Start();
+								countOverTime = 5;
 								break;
 
 							case IMPORT_STEP.Step_HandShake_Jump2:   //2)
@@ -253,6 +254,7 @@ namespace ImportBinHelper
 										port.BaudRate = 115200;
 										port.Open();
 										Thread.Sleep(500);
+										countOverTime = 5;
 										return true;
 									}
 								}
@@ -294,6 +296,7 @@ namespace ImportBinHelper
 			/// </summary>
 			public bool Communication()
 			{
+				bool flagRefused = false;
 				while(true)
 				{
 					//判断重发    空闲等待中就继续重发
@@ -323,7 +326,7 @@ namespace ImportBinHelper
                                 {
                                     s_out.Close();
                                 }
-                                return true;
+                                return !flagRefused;
                             case IMPORT_STEP.Step_SetFontAddress:
                             case IMPORT_STEP.Step_SetImageAddress:
 							case IMPORT_STEP.Step_SetVoiceAddress:
@@ -399,21 +402,31 @@ namespace ImportBinHelper
 									// sees the same layout as an outgoing frame.
 									port.Read(bufForData, 1, port.BytesToRead);
 									DatBuffer = AnalysisPackage(bufForData);
-									// The reply timeout stops once a frame is in, whether or not
-									// it passes the CRC check.
-									overTimer.Stop();
 									if (DatBuffer != null)
 									{
+										// The reply timeout stops only once a frame passes the
+										// CRC check.
+										overTimer.Stop();
 										// Only a one-byte 'Y' payload counts as acceptance.
 										if (DatBuffer[0] == 'Y' && DatBuffer.Length == 1)
 										{
 											//回应数据正确
+											countOverTime = 5;
 											switch (bufForData[1])
 											{
                                                 case (byte)0x02:
                                                     address = ADDR_FONT;
                                                     curFilePath = pathFont;
-                                                    s_out = new FileStream(curFilePath, FileMode.Open);
+                                                    try
+                                                    {
+                                                        s_out = new FileStream(curFilePath, FileMode.Open, FileAccess.Read);
+                                                    }
+                                                    catch
+                                                    {
+                                                        // A font file that can't be read ends the import as a failure.
+                                                        port.Close();
+                                                        return false;
+                                                    }
                                                     // Rounds up to 64 KiB erase blocks. A 150000-byte
                                                     // file gives 2 full blocks plus a remainder, so 3.
                                                     blockOfErase = (int)s_out.Length / 0x10000;
@@ -468,8 +481,15 @@ namespace ImportBinHelper
 								        else
 								        {
 									        //回应错误
+										    flagRefused = true;
 										    comStep = IMPORT_STEP.Step_Over;
 								        }
+									}
+									else
+									{
+										// A frame that fails the check is dropped, and the reply
+										// timeout keeps running while the next frame is awaited.
+										comStep = IMPORT_STEP.Step_Receive_1;
 									}
 								}
 								else
@@ -566,14 +586,14 @@ namespace ImportBinHelper
 			}
 			/// <summary>
 			/// Parses the LoadPackage layout from buffer. Returns the payload, or null when the
-			/// length field is 0 or the CRC does not match.
+			/// length field is 0 or too long for buffer, or the CRC does not match.
 			/// </summary>
 			private	byte[] AnalysisPackage(byte[] buffer)
 			{
 				//添加数据量
 				int len = 0;
 				len = buffer[4];len = len << 8;len |= buffer[5];
-				if(len != 0)
+				if(len != 0 && 6 + len + 2 <= buffer.Length)
 				{
 					byte[] dat = new byte[len];
 
