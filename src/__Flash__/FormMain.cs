@@ -158,6 +158,8 @@ namespace 导入Flash数据
 
                 ParameterizedThreadStart TaskCommunication = new ParameterizedThreadStart(Task_Communication);
                 Thread TaskForCommunication = new Thread(TaskCommunication);
+                // Closing the window ends the program, and the transfer with it.
+                TaskForCommunication.IsBackground = true;
                 TaskForCommunication.Start(importHelper);
                 
             }
