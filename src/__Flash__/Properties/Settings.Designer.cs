@@ -10,12 +10,11 @@ namespace 导入Flash数据.Properties
             get { return defaultInstance; }
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string PortName
         {
             get { return ((string)(this["PortName"])); }
-            set { this["PortName"] = value; }
         }
     }
 }
