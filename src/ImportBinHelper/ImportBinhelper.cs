@@ -414,7 +414,7 @@ namespace ImportBinHelper
 											countOverTime = 5;
 											switch (bufForData[1])
 											{
-                                                case (byte)0x02:
+                                                case (byte)COMMAND_TYPE.CMD_HANDSHAKE:
                                                     address = ADDR_FONT;
                                                     curFilePath = pathFont;
                                                     try
@@ -445,10 +445,10 @@ namespace ImportBinHelper
                                                     totalPackages = cntPackages;
                                                     comStep = IMPORT_STEP.Step_Erase;
                                                     break;
-                                                case (byte)0x03:
+                                                case (byte)COMMAND_TYPE.CMD_SETADDRESS:
                                                     comStep = IMPORT_STEP.Step_Data;
                                                     break;
-                                                case (byte)'W':
+                                                case (byte)COMMAND_TYPE.CMD_WRITE:
                                                     // Counts down acknowledgements. At 0 the last packet
                                                     // has been confirmed.
                                                     cntPackages--;
@@ -472,7 +472,7 @@ namespace ImportBinHelper
                                                     }
                                                     break;
 
-                                                case (byte)0x04:
+                                                case (byte)COMMAND_TYPE.CMD_ERASE:
                                                     comStep = IMPORT_STEP.Step_SetVoiceAddress;
                                                     break;
 
@@ -564,7 +564,7 @@ namespace ImportBinHelper
 			private	int LoadPackage(COMMAND_TYPE cmd,int packageID,int len,byte[] dat)
 			{
 				//添加Head
-				bufForData[0] = (byte)0xa5;
+				bufForData[0] = 0xa5;
 				bufForData[1] = (byte)cmd;
 				// Only the low 16 bits of packageID are sent.
 				bufForData[2] = (byte)((packageID >> 8) & 0xff);
@@ -626,7 +626,7 @@ namespace ImportBinHelper
 				for(int i=0;i<count;i++)
 				{
 					int j = dat[offset+i];
-					CRC ^= (int)(j << 8);
+					CRC ^= j << 8;
 
 					for(int k=0;k<8;k++)
 					{
