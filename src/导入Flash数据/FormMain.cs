@@ -130,20 +130,20 @@ namespace 导入Flash数据
 
         private void btn_Import_Click(object sender, EventArgs e)
         {
-            // b and c are never filled, so only the font path reaches the helper.
-            string a = "", b = "", c = "";
+            // imagePath and voicePath are never filled, so only the font path reaches the helper.
+            string fontPath = "", imagePath = "", voicePath = "";
             if (tB_PathFont.Text != "" && tB_PathFont.Text != null)
             {
-                a = tB_PathFont.Text;
+                fontPath = tB_PathFont.Text;
             }
             
-            if(a==""&&b==""&&c=="")
+            if(fontPath==""&&imagePath==""&&voicePath=="")
             {
                 MessageBox.Show("Please select Font file!", "Error", MessageBoxButtons.OK);
                 return;
             }
 
-            ImportBinHelper.ImportBinHelper importHelper = new ImportBinHelper.ImportBinHelper(a,b,c);
+            ImportBinHelper.ImportBinHelper importHelper = new ImportBinHelper.ImportBinHelper(fontPath,imagePath,voicePath);
 
             // Only a successful open starts the worker. The button stays disabled until
             // Task_Communication re-enables it.
